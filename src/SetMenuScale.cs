@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class SetMenuScale : MonoBehaviour 
+{
+	void Start () 
+	{
+	}
+
+	void Update () 
+	{
+	}
+}
