@@ -28,7 +28,7 @@ public static class Scenes
 		EngineHost.Scene("MainMenu", MainMenu);
 		EngineHost.Scene("gameBoardScene", GameBoard);
 		for (int n = 2; n <= 40; n++)
-			Add(n.ToString(), new Level { Pieces = "/ / /Y", Tiles = "/ / /.y", ToMenu = n == 40 });
+			Add(n.ToString(), new Level { Pieces = "/ / /Y", Tiles = "/ / /.y", ToMenu = n % 10 == 0 });
 		Add("1", new Level { Pieces = "/ / /Y/ /R", Tiles = "/ / /.y/ /.r", Buttons = "YR" });
 		foreach (string colour in colours)
 		{

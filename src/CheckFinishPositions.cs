@@ -35,7 +35,7 @@ public class CheckFinishPositions : MonoBehaviour {
 				if (StaticVars.tutorialLevel == string.Empty){
 					// Progress is stored under the level number as key, with 1 meaning finished.
 					PlayerPrefs.SetInt(StaticVars.currentLevel+"", 1);
-					StaticVars.finishedLevels[StaticVars.currentLevel] = true;
+					StaticVars.finishedLevels[StaticVars.currentLevel - 1] = true;
 				}
 				StaticVars.tutorialStopMove = false;
 				Application.LoadLevel("MainMenu");
@@ -50,7 +50,7 @@ public class CheckFinishPositions : MonoBehaviour {
 				StaticVars.tutorialStopMove = false;
 			}else{
 				PlayerPrefs.SetInt(StaticVars.currentLevel+"", 1);
-				StaticVars.finishedLevels[StaticVars.currentLevel] = true;
+				StaticVars.finishedLevels[StaticVars.currentLevel - 1] = true;
 				if (this.gameObject != null) //just for the first screen
 					this.gameObject.GetComponentInParent<LevelTransitions>().Move();
 				StaticVars.currentLevel++;
