@@ -13,14 +13,6 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public Material material = new Material();
-
-		internal override Component Clone()
-		{
-			Renderer copy = (Renderer)base.Clone();
-			copy.material = new Material();
-			copy.material.color = material.color;
-			return copy;
-		}
 	}
 
 	public class SpriteRenderer : Renderer
@@ -49,13 +41,6 @@ namespace UnityEngine
 		public void PlayQueued(string animation)
 		{
 			queued.Add(animation);
-		}
-
-		internal override Component Clone()
-		{
-			Animation copy = (Animation)base.Clone();
-			copy.queued = new List<string>(queued);
-			return copy;
 		}
 	}
 
