@@ -222,5 +222,6 @@ public class BackFunction : MonoBehaviour {
 		historyArrows.Clear();
 		text.text = "0";
 		StaticVars.colorCount = 0;
+		backing = false;
 	}
 }

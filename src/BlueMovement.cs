@@ -117,13 +117,15 @@ public class BlueMovement : MovementControl {
 				
 				if(ray2.collider != null)
 				{
-					// A single pushed piece followed by empty space is accepted by the
-					// fall-through; a second piece continues the chain.
+					// A single pushed piece may end in empty space, by the fall-through, or on
+					// its own ColorBlock; a second piece continues the chain.
 					if(ray2.collider.tag == "Red" || ray2.collider.tag == "Yellow")
 					{
 						colors.Add(ray2.collider.gameObject);
 						return Colors(direction);
 					}
+					else if(ray2.collider.tag == "ColorBlock" + ray.collider.tag)
+						return true;
 					else
 						return false;			
 				}

@@ -106,8 +106,9 @@ public class MainMenuController : MonoBehaviour {
 				}else{
 					if (step == 10){
 						Alpha(1, levels, levelTexts, true, checkBoxes);
+					}else{
+						Alpha(1, levels, levelTexts, checkBoxes);
 					}
-					Alpha(1, levels, levelTexts, checkBoxes);
 				}
 			}
 			step++;

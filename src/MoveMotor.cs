@@ -33,7 +33,7 @@ public class MoveMotor : MonoBehaviour
 
 				for (int i = backFunction.historyArrows.Count - 1; i >= 0; i--)
 				{
-					if(moveInfo[0].IsBacking())
+					if(IsBacking())
 					{
 						// While backing one arrow fewer is shifted (8 rather than 9).
 						if (i == backFunction.historyArrows.Count - 9)

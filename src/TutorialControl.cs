@@ -94,9 +94,9 @@ public class TutorialControl : MonoBehaviour
 
 	private void TextColorAlpha(int fade)
 	{
-		tutorialWindowText.color += new Color(tutorialWindowText.color.r, tutorialWindowText.color.g, tutorialWindowText.color.b, fade * 0.1f);
-		// Adds the whole window text colour, so the button text alpha changes along with it.
-		buttonContinueText.color += tutorialWindowText.color;
+		tutorialWindowText.color += new Color(0, 0, 0, fade * 0.1f);
+		// The button text fades along with the window text.
+		buttonContinueText.color += new Color(0, 0, 0, fade * 0.1f);
 	}
 
 	private void NextStep()

@@ -51,6 +51,14 @@ public class BoardTests : Game
 		Assert.Equal(At(0, 0), Cell("Yellow"));
 		Assert.Equal("0", Moves());
 		Assert.Empty(GameObject.FindGameObjectsWithTag("HistoryArrow"));
+
+		for (int i = 0; i < 3; i++)
+			Player.Swipe(i % 2 == 0 ? Vector2.right : -Vector2.right);
+		Player.Tap(GameObject.Find("0"));
+		Player.Tap("Restart");
+		Player.Frames(12);
+		Assert.Equal(At(0, 0), Cell("Yellow"));
+		Assert.Equal("0", Moves());
 	}
 
 	[Fact]
@@ -71,6 +79,7 @@ public class BoardTests : Game
 		Open(1, new Level { Pieces = "Y", Tiles = ".y" });
 		Player.Swipe(Vector2.right);
 		Assert.Equal(1, PlayerPrefs.GetInt("1"));
+		Assert.Equal(new[] { true, false }, new[] { StaticVars.finishedLevels[0], StaticVars.finishedLevels[1] });
 		Assert.Equal("0", Moves());
 		Assert.Empty(GameObject.FindGameObjectsWithTag("HistoryArrow"));
 		Player.Frames(12);

@@ -49,14 +49,14 @@ public class PieceTests : Game
 	[Fact]
 	public void BlueChainsEndOnlyInSpaceOrOnTheLastPiecesColorBlockAndComeBackOnUndo()
 	{
-		Open(1, new Level { Pieces = "BRY/BRY/BRY/BYYR", Tiles = "/...Y/...R/...R" + finish.Substring(7), Colour = "Blue" });
+		Open(1, new Level { Pieces = "BRY/BRY/BRY/BYYR/BR", Tiles = "/...Y/...R/...R/..R" + finish.Substring(9), Colour = "Blue" });
 		Vector2[] blue = Cells("Blue"), red = Cells("Red"), yellow = Cells("Yellow");
 		Player.Swipe(Vector2.up);
 		Assert.Equal("0", Moves());
 
 		Player.Swipe(Vector2.right);
-		Assert.Equal(new[] { At(1, 0), At(1, 1), At(0, 2), At(0, 3) }, Cells("Blue"));
-		Assert.Equal(new[] { At(2, 0), At(2, 1), At(1, 2), At(3, 3) }, Cells("Red"));
+		Assert.Equal(new[] { At(1, 0), At(1, 1), At(0, 2), At(0, 3), At(1, 4) }, Cells("Blue"));
+		Assert.Equal(new[] { At(2, 0), At(2, 1), At(1, 2), At(3, 3), At(2, 4) }, Cells("Red"));
 		Assert.Equal(new[] { At(3, 0), At(3, 1), At(2, 2), At(1, 3), At(2, 3) }, Cells("Yellow"));
 
 		Back();

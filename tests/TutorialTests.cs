@@ -14,6 +14,8 @@ public class TutorialTests : Game
 		Assert.Equal("Tutorial", GameObject.FindGameObjectWithTag("LevelDescription").GetComponent<TextMesh>().text);
 		TextMesh text = GameObject.Find("TutorialText").GetComponent<TextMesh>();
 		Assert.Equal("Step 1", text.text);
+		Assert.Equal(1, text.color.r);
+		Assert.Equal(1, GameObject.Find("ContinueText").GetComponent<TextMesh>().color.a, 4);
 		Player.Swipe(Vector2.right);
 		Assert.Equal(At(0, 3), Cell("Yellow"));
 

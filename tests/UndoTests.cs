@@ -29,6 +29,13 @@ public class UndoTests : Game
 		Assert.Equal(At(0, 2), Cell("Red"));
 		Assert.Equal(At(1, 2), Cell("Block"));
 		Assert.Equal("0", Moves());
+
+		Player.Swipe(Vector2.right);
+		MoveMotor motor = GameObject.FindGameObjectWithTag("Board").GetComponent<MoveMotor>();
+		motor.SetMovement(Vector2.right);
+		Player.Frames(6);
+		Assert.False(motor.IsMoving());
+		Assert.Equal(3.5f, Arrow("0").transform.localPosition.x);
 	}
 
 	[Fact]
