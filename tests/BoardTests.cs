@@ -53,7 +53,7 @@ public class BoardTests : Game
 		Assert.Empty(GameObject.FindGameObjectsWithTag("HistoryArrow"));
 
 		for (int i = 0; i < 3; i++)
-			Player.Swipe(i % 2 == 0 ? Vector2.right : -Vector2.right);
+			Player.Swipe(-Vector2.up);
 		Player.Tap(GameObject.Find("0"));
 		Player.Tap("Restart");
 		Player.Frames(12);
