@@ -14,7 +14,7 @@ public class BlueCollisions : CollisionControl {
 	/// Instance ID of the Reverse tile that last set the axis; int.MinValue means none, so only one
 	/// tile is tracked at a time.
 	/// </summary>
-	private int greenID = int.MinValue;
+	private int reverseID = int.MinValue;
 
 	void OnTriggerEnter2D(Collider2D coll)
 	{
@@ -28,14 +28,14 @@ public class BlueCollisions : CollisionControl {
 		{
 			// A second Reverse tile entered before leaving the first is ignored, so only the first
 			// one's exit restores the axis.
-			if(greenID == int.MinValue)
+			if(reverseID == int.MinValue)
 			{
 				switch(coll.tag)
 				{
 				case "ReverseTop":
 
 					// If the axis already matches the tile, alreadySet stops the exit from
-					// flipping it back; returning here also leaves greenID unset.
+					// flipping it back; returning here also leaves reverseID unset.
 					if(arrowsVertical.activeSelf)
 					{
 						alreadySet = true;
@@ -72,7 +72,7 @@ public class BlueCollisions : CollisionControl {
 					
 				case "ReverseRight":
 
-					// Unlike the other cases this one does not return, so greenID is still
+					// Unlike the other cases this one does not return, so reverseID is still
 					// recorded when the axis already matched.
 					if(arrowsHorizontal.activeSelf)
 						alreadySet = true;
@@ -108,20 +108,20 @@ public class BlueCollisions : CollisionControl {
 					break;
 				}
 
-				greenID = coll.gameObject.GetInstanceID();
+				reverseID = coll.gameObject.GetInstanceID();
 			}
 		}
 	}
 
 	/// <summary>
-	/// Repeats the entry logic so a tile is claimed after the previous one releases greenID while
+	/// Repeats the entry logic so a tile is claimed after the previous one releases reverseID while
 	/// Blue still overlaps it.
 	/// </summary>
 	void OnTriggerStay2D(Collider2D coll)
 	{
 		if(coll.tag.Contains("Reverse"))
 		{
-			if(greenID == int.MinValue)
+			if(reverseID == int.MinValue)
 			{
 				switch(coll.tag)
 				{
@@ -197,7 +197,7 @@ public class BlueCollisions : CollisionControl {
 					break;
 				}
 				
-				greenID = coll.gameObject.GetInstanceID();
+				reverseID = coll.gameObject.GetInstanceID();
 			}
 		}
 	}
@@ -210,9 +210,9 @@ public class BlueCollisions : CollisionControl {
 		}
 		else if(coll.tag.Contains("Reverse"))
 		{
-			// Only the tile recorded in greenID may restore the axis; exits from other Reverse
+			// Only the tile recorded in reverseID may restore the axis; exits from other Reverse
 			// tiles are ignored.
-			if(greenID == coll.gameObject.GetInstanceID())
+			if(reverseID == coll.gameObject.GetInstanceID())
 			{
 				switch(coll.tag)
 				{
@@ -268,7 +268,7 @@ public class BlueCollisions : CollisionControl {
 				}
 			
 				// Frees the slot so the next Reverse tile, entered or stayed in, can take over.
-				greenID = int.MinValue;
+				reverseID = int.MinValue;
 			}
 		}
 	}
