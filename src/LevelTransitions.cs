@@ -29,9 +29,9 @@ public class LevelTransitions : MonoBehaviour
 
 				if(step == 10)
 				{
-					SwipeControl so = transform.FindChild("SwipeControl").GetComponent<SwipeControl>();
-					so.transform.localPosition = Vector2.zero;
-					so.transform.GetComponent<SwipeControl>().isLoading = false;
+					SwipeControl swipeControl = transform.FindChild("SwipeControl").GetComponent<SwipeControl>();
+					swipeControl.transform.localPosition = Vector2.zero;
+					swipeControl.isLoading = false;
 
 					// Level objects that are not the tutorial level, or the current level when
 					// there is no tutorial, are destroyed once the slide ends.

@@ -34,9 +34,9 @@ public class MainMenuController : MonoBehaviour {
 			}
 		}
 
-		Vector3 cam = Camera.main.ViewportToWorldPoint(new Vector3(1, 0));
+		Vector3 rightEdge = Camera.main.ViewportToWorldPoint(new Vector3(1, 0));
 
-		float width = cam.x - Camera.main.ViewportToWorldPoint(new Vector3(0, 0)).x;
+		float width = rightEdge.x - Camera.main.ViewportToWorldPoint(new Vector3(0, 0)).x;
 		colorphile.fontSize = Mathf.Min(Screen.width, Screen.height) / 5;
 		for (int i = 0; i < this.texts.Length; i++){
 			float height = 2.5f-2*i;

@@ -69,8 +69,8 @@ public class SetScale : MonoBehaviour
 		// Pixels to the right of world x=4 divided by pixels per world unit, times 0.25, is the
 		// added scale; e.g. 100 px spare at 100 px per unit adds 0.25.
 		float size = Screen.width - camera.WorldToScreenPoint(new Vector3(4, 0)).x;
-		float i = 0.25f / (camera.WorldToScreenPoint(new Vector3(1, 0)).x - camera.WorldToScreenPoint(new Vector3(0, 0)).x);
-		Vector3 scale = new Vector3(size * i, size * i, 0);
+		float scalePerPixel = 0.25f / (camera.WorldToScreenPoint(new Vector3(1, 0)).x - camera.WorldToScreenPoint(new Vector3(0, 0)).x);
+		Vector3 scale = new Vector3(size * scalePerPixel, size * scalePerPixel, 0);
 		gameObjects.transform.localScale += scale;
 		boardObjects.transform.localScale += scale;
 

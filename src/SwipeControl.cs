@@ -37,10 +37,10 @@ public class SwipeControl : MonoBehaviour
 
 		//Calculate Scale
 		Vector2 origin = transform.TransformPoint(2.5f, 2.5f, 0);
-		Vector2 direction = transform.TransformPoint(3.5f, 3.5f, 0);
+		Vector2 nextCell = transform.TransformPoint(3.5f, 3.5f, 0);
 		// World size of one board cell, measured as the y distance between two points one local
 		// unit apart; used as the row step and ray length.
-		scaley = direction.y - origin.y;
+		scaley = nextCell.y - origin.y;
 
 		//Find Buttons
 		yellowButton = GameObject.FindGameObjectWithTag("YellowButton");
