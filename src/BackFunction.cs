@@ -78,7 +78,7 @@ public class BackFunction : MonoBehaviour {
 			if (touch.phase == TouchPhase.Began)
 			{
 				//Check the touch if hit or not
-				Vector2 pos = (Vector2)Camera.main.ScreenToWorldPoint(touch.position);
+				Vector2 pos = Camera.main.ScreenToWorldPoint(touch.position);
 				Collider2D col = Physics2D.OverlapPoint(pos);
 				//if touch hit something
 				if (col != null)

@@ -116,7 +116,7 @@ public class MainMenuController : MonoBehaviour {
 			if (Input.touches.Length > 0)
 			{
 				Touch touch = Input.GetTouch(0);
-				Vector2 pos = (Vector2)Camera.main.ScreenToWorldPoint(touch.position);
+				Vector2 pos = Camera.main.ScreenToWorldPoint(touch.position);
 				Collider2D col = Physics2D.OverlapPoint(pos);
 				
 				if (col != null)
@@ -132,7 +132,7 @@ public class MainMenuController : MonoBehaviour {
 							break;
 						case "redLevels":
 							// An active lock blocks selecting that set.
-							if (locks[1].activeSelf == true)
+							if (locks[1].activeSelf)
 								return;
 							StaticVars.tutorialLevel = "RedTutorial1";
 							StaticVars.levelName = "Red - ";
@@ -142,7 +142,7 @@ public class MainMenuController : MonoBehaviour {
 							levelSet = 10;
 							break;
 						case "blueLevels":
-							if (locks[2].activeSelf == true)
+							if (locks[2].activeSelf)
 								return;
 							StaticVars.tutorialLevel = "BlueTutorial1";
 							StaticVars.levelName = "Blue - ";
@@ -152,7 +152,7 @@ public class MainMenuController : MonoBehaviour {
 							levelSet = 20;
 							break;
 						case "greenLevels":
-							if (locks[3].activeSelf == true)
+							if (locks[3].activeSelf)
 								return;
 							StaticVars.tutorialLevel = "GreenTutorial1";
 							StaticVars.levelName = "Green - ";
@@ -175,7 +175,6 @@ public class MainMenuController : MonoBehaviour {
 							Application.LoadLevelAdditive(StaticVars.currentLevel);
 							StaticVars.tutorialLevel = string.Empty;
 							StaticVars.colorCount = 0;
-							StaticVars.tutorialLevel = string.Empty;
 						}else if (col.name == "Back"){
 							colorSelected = false;
 							step = 0;
@@ -236,22 +235,18 @@ public class MainMenuController : MonoBehaviour {
 
 	private void Scroll(float speed){
 		if (colors[0].transform.position.y <= -3 && speed < 0){
-			if (colors[0].transform.position.y <= -3 && speed < 0){
-				for (int i = 0; i < this.texts.Length; i++){
-					float ycenter = -3.5f-2*i;
-					texts[i].transform.position = new Vector3(texts[i].transform.position.x, ycenter);
-					colors[i].transform.position = new Vector3(colors[i].transform.position.x, ycenter+0.5f);
-				}
+			for (int i = 0; i < this.texts.Length; i++){
+				float ycenter = -3.5f-2*i;
+				texts[i].transform.position = new Vector3(texts[i].transform.position.x, ycenter);
+				colors[i].transform.position = new Vector3(colors[i].transform.position.x, ycenter+0.5f);
 			}
 			return;
 		}
 		if (colors[colors.Length-1].transform.position.y >= 3 && speed > 0){
-			if (colors[colors.Length-1].transform.position.y >= 3 && speed > 0){
-				for (int i = texts.Length-1; i >= 0; i--){
-					float ycenter = 8.5f-2*i;
-					texts[i].transform.position = new Vector3(texts[i].transform.position.x, ycenter);
-					colors[i].transform.position = new Vector3(colors[i].transform.position.x, ycenter+0.5f);
-				}
+			for (int i = texts.Length-1; i >= 0; i--){
+				float ycenter = 8.5f-2*i;
+				texts[i].transform.position = new Vector3(texts[i].transform.position.x, ycenter);
+				colors[i].transform.position = new Vector3(colors[i].transform.position.x, ycenter+0.5f);
 			}
 			return;
 		}
